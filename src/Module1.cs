@@ -1,0 +1,660 @@
+using System;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+
+internal partial class Module1
+{
+	/// <summary>
+	/// The ReliabilityContract lets this be called inside a constrained execution region, so an
+	/// unlock in a finally block is not skipped by a late JIT or out-of-memory failure. Each _lock
+	/// must be paired with an _unlock on the same index.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl)]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void _unlock(int _File);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl)]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe void _lock(int _File);
+
+	/// <summary>
+	/// Must be paired with LeaveCriticalSection on the same structure, on the same thread. The
+	/// structure must have gone through InitializeCriticalSection first and must stay at a fixed
+	/// address while in use, since it is passed as a raw pointer.
+	/// </summary>
+	[DllImport("kernel32.dll")]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void EnterCriticalSection(_RTL_CRITICAL_SECTION* lpCriticalSection);
+
+	[DllImport("kernel32.dll")]
+	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void LeaveCriticalSection(_RTL_CRITICAL_SECTION* lpCriticalSection);
+
+	/// <summary>
+	/// CallingConvention.Cdecl on these KERNEL32 imports has no effect on x64, where there is a
+	/// single calling convention. That is why they bind correctly despite not being stdcall.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void ReleaseActCtx(void* p0);
+
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int DeactivateActCtx(uint p0, ulong p1);
+
+	/// <summary>
+	/// The result is an int in CRT clock ticks, not milliseconds unless the tick rate happens to be
+	/// 1000.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int clock();
+
+	/// <summary>
+	/// p1 receives the cookie that the matching DeactivateActCtx call needs.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int ActivateActCtx(void* p0, ulong* p1);
+
+	/// <summary>
+	/// The handle returned here must be released with ReleaseActCtx. Each ActivateActCtx must be
+	/// undone by DeactivateActCtx, passing the cookie it wrote through p1, before the context is
+	/// released.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* CreateActCtxW(tagACTCTXW* p0);
+
+	/// <summary>
+	/// A null p0 returns the handle of the process executable. Otherwise p0 must be a
+	/// null-terminated UTF-16 module name.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern HINSTANCE__* GetModuleHandleW(char* p0);
+
+	/// <summary>
+	/// The mangled name carries 64-bit decorations (PE pointers, _K for size_t), so it resolves
+	/// only in the 64-bit msvcm90.dll. The string must match byte for byte or the entry point is
+	/// not found at load.
+	/// </summary>
+	[DllImport("msvcm90.dll", EntryPoint = "?ThrowModuleLoadException@<CrtImplementationDetails>@@YAXPE$AAVString@System@@PE$AAVException@3@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ThrowModuleLoadException(string p0, Exception p1);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?ThrowModuleLoadException@<CrtImplementationDetails>@@YAXPE$AAVString@System@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ThrowModuleLoadException(string p0);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?DoDllLanguageSupportValidation@<CrtImplementationDetails>@@YAXXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void DoDllLanguageSupportValidation();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?ThrowNestedModuleLoadException@<CrtImplementationDetails>@@YAXPE$AAVException@System@@0@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?RegisterModuleUninitializer@<CrtImplementationDetails>@@YAXPE$AAVEventHandler@System@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void RegisterModuleUninitializer(EventHandler p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* _encode_pointer(void* p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* _decode_pointer(void* p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* _encoded_null();
+
+	/// <summary>
+	/// Memory from this operator new must go back through OperatorDelete, not free. Blocks from
+	/// malloc or calloc go back through free.
+	/// </summary>
+	[DllImport("MSVCR90.dll", EntryPoint = "??2@YAPEAX_K@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* OperatorNew(ulong p0);
+
+	/// <summary>
+	/// Only pointers returned by OperatorNew go here.
+	/// </summary>
+	[DllImport("MSVCR90.dll", EntryPoint = "??3@YAXPEAX@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void OperatorDelete(void* p0);
+
+	/// <summary>
+	/// Only pointers from malloc or calloc go here.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void free(void* p0);
+
+	/// <summary>
+	/// Does not return: the process ends.
+	/// </summary>
+	[DllImport("MSVCR90.dll", EntryPoint = "?terminate@@YAXXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void terminate();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int strcmp(sbyte* p0, sbyte* p1);
+
+	/// <summary>
+	/// p1 is the destination size in elements, including the terminator. A source that does not fit
+	/// leaves an empty destination and a nonzero return, instead of a truncated copy.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* __unDNameHelper(sbyte* p0, sbyte* p1, int p2, ushort p3);
+
+	/// <summary>
+	/// Counts bytes up to the terminator, which must be present. It does not bound the read.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern ulong strlen(sbyte* p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* malloc(ulong p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void _invoke_watson(char* p0, char* p1, char* p2, uint p3, ulong p4);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern ulong strcspn(sbyte* p0, sbyte* p1);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+	/// <summary>
+	/// The destination size p1 comes before the source pointer. If p3 exceeds p1 nothing useful is
+	/// copied and a nonzero error is returned.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int memcpy_s(void* p0, ulong p1, void* p2, ulong p3);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* memset(void* p0, int p1, ulong p2);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int ___mb_cur_max_func();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void _invalid_parameter_noinfo();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Mbrtowc@@YAHPEA_WPEBD_KPEAHPEBU_Cvtvec@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int _Mbrtowc(char* p0, sbyte* p1, ulong p2, int* p3, _Cvtvec* p4);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern lconv* localeconv();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* memchr(void* p0, int p1, ulong p2);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Wcrtomb@@YAHPEAD_WPEAHPEBU_Cvtvec@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int _Wcrtomb(sbyte* p0, [MarshalAs(UnmanagedType.U2)] char p1, int* p2, _Cvtvec* p3);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Ios_base_dtor@ios_base@std@@CAXPEAV12@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void IosBaseDtor(std.ios_base* p0);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Getgloballocale@locale@std@@CAPEAV_Locimp@12@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale._Locimp* GetGlobalLocale();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Locimp_dtor@_Locimp@locale@std@@CAXPEAV123@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void LocimpDtor(std.locale._Locimp* p0);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Locimp_Addfac@_Locimp@locale@std@@CAXPEAV123@PEAVfacet@23@_K@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void LocimpAddFacet(std.locale._Locimp* p0, std.locale.facet* p1, ulong p2);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Lockit_ctor@_Lockit@std@@SAXH@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void LockitCtor(int p0);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Lockit_dtor@_Lockit@std@@SAXH@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void LockitDtor(int p0);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_ctor@_Locinfo@std@@SAXPEAV12@AEBV?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@2@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void LocinfoCtor(std._Locinfo* p0, std.cr* p1);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_ctor@_Locinfo@std@@SAXPEAV12@PEBD@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void LocinfoCtor(std._Locinfo* p0, sbyte* p1);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_dtor@_Locinfo@std@@SAXPEAV12@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void LocinfoDtor(std._Locinfo* p0);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Getcvt@@YA?AU_Cvtvec@@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern _Cvtvec _Getcvt();
+
+	/// <summary>
+	/// Same argument order as memcpy_s, but overlapping ranges are allowed.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int memmove_s(void* p0, ulong p1, void* p2, ulong p3);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int _callnewh(ulong p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* __AdjustPointer(void* p0, PMD* p1);
+
+	[DllImport("MSVCR90.dll", EntryPoint = "?_inconsistency@@YAXXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void _inconsistency();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int _IsExceptionObjectToBeDestroyed(void* p0);
+
+	[DllImport("MSVCR90.dll", EntryPoint = "?_ValidateRead@@YAHPEBXI@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int _ValidateRead(void* p0, uint p1);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern unsafe _tiddata* _getptd();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern FrameInfo* _CreateFrameInfo(FrameInfo* p0, void* p1);
+
+	[DllImport("MSVCR90.dll", EntryPoint = "?_ValidateWrite@@YAHPEAXI@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int _ValidateWrite(void* p0, uint p1);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void _FindAndUnlinkFrame(FrameInfo* p0);
+
+	/// <summary>
+	/// Overlapping ranges are allowed here. memcpy below gives no such guarantee.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* memmove(void* p0, void* p1, ulong p2);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern uint* ___lc_handle_func();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern uint ___lc_codepage_func();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern ushort* __pctype_func();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int isupper(int p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* calloc(ulong p0, ulong p1);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int __crtLCMapStringA(localeinfo_struct* p0, uint p1, uint p2, sbyte* p3, int p4, sbyte* p5, int p6, int p7, int p8);
+
+	/// <summary>
+	/// Source and destination must not overlap. Use memmove when they might.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* memcpy(void* p0, void* p1, ulong p2);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int islower(int p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int __crtGetStringTypeW(localeinfo_struct* p0, uint p1, char* p2, int p3, ushort* p4, int p5, int p6);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int __crtLCMapStringW(localeinfo_struct* p0, uint p1, uint p2, char* p3, int p4, char* p5, int p6, int p7);
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Index_func@ios_base@std@@CAAEAHXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int* IosBaseIndexFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Sync_func@ios_base@std@@CAAEA_NXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern bool* IosBaseSyncFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Init_cnt_func@Init@ios_base@std@@CAAEAHXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int* IosBaseInitCountFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Id_cnt_func@id@locale@std@@CAAEAHXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int* LocaleIdCountFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Clocptr_func@_Locimp@locale@std@@CAAEAPEAV123@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale._Locimp** ClassicLocalePointerFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Cin_func@std@@YAAEAV?$basic_istream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.cx* CinFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Wclog_func@std@@YAAEAV?$basic_ostream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.dd* WclogFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$codecvt@_WDH@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale.id* CodecvtWideIdFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_BADOFF_func@std@@YAAEB_JXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern long* BadOffsetFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Wcerr_func@std@@YAAEAV?$basic_ostream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.dd* WcerrFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$ctype@G@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale.id* CtypeUShortIdFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Cout_func@std@@YAAEAV?$basic_ostream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.da* CoutFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$ctype@_W@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale.id* CtypeWideIdFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Fpz_func@std@@YAAEA_JXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern long* FpzFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Clog_func@std@@YAAEAV?$basic_ostream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.da* ClogFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$codecvt@GDH@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale.id* CodecvtUShortIdFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Cerr_func@std@@YAAEAV?$basic_ostream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.da* CerrFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Wcin_func@std@@YAAEAV?$basic_istream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.cy* WcinFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$ctype@D@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.locale.id* CtypeCharIdFunc();
+
+	[DllImport("msvcm90.dll", EntryPoint = "?_Wcout_func@std@@YAAEAV?$basic_ostream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern std.dd* WcoutFunc();
+
+	/// <summary>
+	/// After this call the structure must not be entered again unless it is initialised anew.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void Sleep(uint p0);
+
+	/// <summary>
+	/// Must run before any Enter or Leave on this structure, and be matched by one
+	/// DeleteCriticalSection once no thread can still enter it.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
+
+	/// <summary>
+	/// Does not return: the process ends.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern void abort();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int tolower(int p0);
+
+	/// <summary>
+	/// The pointer is per thread, so it must be read on the thread that made the CRT call.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int* _errno();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int isspace(int p0);
+
+	/// <summary>
+	/// p1, when not null, receives the address of the first character that was not converted. If it
+	/// equals p0, nothing was parsed.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern double strtod(sbyte* p0, sbyte** p1);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern void* _Gettnames();
+
+	/// <summary>
+	/// Counts UTF-16 units up to the null terminator, not bytes.
+	/// </summary>
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern ulong wcslen(char* p0);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern sbyte* _Getdays();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern ulong _Strftime(sbyte* p0, ulong p1, sbyte* p2, tm* p3, void* p4);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern sbyte* _Getmonths();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern uint ___lc_collate_cp_func();
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int __crtCompareStringA(localeinfo_struct* p0, uint p1, uint p2, sbyte* p3, int p4, sbyte* p5, int p6, int p7);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int memcmp(void* p0, void* p1, ulong p2);
+
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int GetLocaleInfoA(uint p0, uint p1, sbyte* p2, int p3);
+
+	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int __crtCompareStringW(localeinfo_struct* p0, uint p1, uint p2, char* p3, int p4, char* p5, int p6, int p7);
+
+	/// <summary>
+	/// Bound by export ordinal, not by name, like every AS5216X64.DLL import here. If a different
+	/// build of the library numbers its exports differently, this silently calls another function
+	/// with these arguments instead of failing to load.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#22", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_SetParameter(int p0, DeviceConfigType* p1);
+
+	/// <summary>
+	/// The millisecond count is a uint, so it wraps to zero after 2^32 ms, about 49.7 days. Elapsed
+	/// time must be taken as an unsigned difference, for example (now - start), which stays correct
+	/// across one wrap.
+	/// </summary>
+	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern uint GetTickCount();
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#16", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetSaturatedPixels(int p0, byte* p1);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#15", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetScopeData(int p0, uint* p1, double* p2);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#10", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_Measure(int p0, int p1, short p2);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#9", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_PrepareMeasure(int p0, MeasConfigType* p1);
+
+	/// <summary>
+	/// The return is marshalled as a one-byte bool. Without U1 the default four-byte BOOL would
+	/// read three bytes the native function never set.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#6", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static extern bool AVS_Deactivate(int p0);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#28", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_StopMeasure(int p0);
+
+	/// <summary>
+	/// Returns an int, while the instrument calls below all take an int first argument.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#5", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_Activate(AvsIdentityType* p0);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#11", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetLambda(int p0, double* p1);
+
+	/// <summary>
+	/// The flag goes out as a single byte (U1), not the four-byte BOOL that bool marshals to by
+	/// default.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#35", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_SetPrescanMode(int p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+
+	/// <summary>
+	/// p2 is written by the library and p3 is filled through a raw pointer. The DeviceConfigType
+	/// storage must be at least as large as the size passed in p1.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#13", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetParameter(int p0, uint p1, uint* p2, DeviceConfigType* p3);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#12", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetNumPixels(int p0, ushort* p1);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#20", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetVersionInfo(int p0, sbyte* p1, sbyte* p2, sbyte* p3);
+
+	/// <summary>
+	/// p2 is a caller buffer of identity records and p0 its size. p1 is written by the library, so
+	/// it must point to writable storage.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#4", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetList(uint p0, uint* p1, AvsIdentityType* p2);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#3", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_GetNrOfDevices();
+
+	/// <summary>
+	/// Ends the session opened by AVS_Init. Instrument calls made afterwards need a new AVS_Init
+	/// first.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#2", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_Done();
+
+	/// <summary>
+	/// Must succeed before any other AVS_ call. AVS_Done ends that session.
+	/// </summary>
+	[DllImport("AS5216X64.DLL", EntryPoint = "#1", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_Init(short p0);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#17", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetAnalogIn(int p0, byte p1, float* p2);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#24", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_SetAnalogOut(int p0, byte p1, float p2);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#25", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_SetDigOut(int p0, byte p1, byte p2);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#27", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static extern int AVS_SetPwmOut(int p0, byte p1, uint p2, byte p3);
+
+	[DllImport("AS5216X64.DLL", EntryPoint = "#18", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+	[SuppressUnmanagedCodeSecurity]
+	public static unsafe extern int AVS_GetDigIn(int p0, byte p1, byte* p2);
+}
