@@ -3,6 +3,7 @@
    continuum and a few emission lines, in counts proportional to the integration time, clipped at
    the converter's full scale. Module1.dll.config maps each export ordinal to its function here. */
 #include <math.h>
+#include <stddef.h>
 #include <stdio.h>
 #include <string.h>
 
@@ -28,18 +29,22 @@ static struct Device {
 	Identity identity;
 	DeviceConfig config;
 	MeasConfig meas;
-	int scanned, measuring;
+	int scanned;
 	unsigned timestamp;
-	unsigned char prescan, digital[3];
+	unsigned char digital[3];
 	float analog[2];
 	double scan[65536];
 } devices[DEVICES];
 static int initialised;
 
+static struct Device *find(int h)
+{
+	return initialised && h >= 1 && h <= DEVICES && devices[h - 1].identity.status == IN_USE ? &devices[h - 1] : NULL;
+}
+
 #define DEVICE(h) \
-	if (!initialised) return NOT_INITIALISED; \
-	if (h < 1 || h > DEVICES || devices[h - 1].identity.status != IN_USE) return INVALID_HANDLE; \
-	struct Device *d = &devices[h - 1];
+	struct Device *d = find(h); \
+	if (!d) return initialised ? INVALID_HANDLE : NOT_INITIALISED;
 
 static double lambda(DeviceConfig *c, int i)
 {
@@ -99,9 +104,10 @@ int AVS_Activate(Identity *identity)
 
 unsigned char AVS_Deactivate(int h)
 {
-	if (!initialised || h < 1 || h > DEVICES || devices[h - 1].identity.status != IN_USE) return 0;
-	devices[h - 1].identity.status = AVAILABLE;
-	devices[h - 1].measuring = devices[h - 1].scanned = 0;
+	struct Device *d = find(h);
+	if (!d) return 0;
+	d->identity.status = AVAILABLE;
+	d->scanned = 0;
 	return 1;
 }
 
@@ -111,7 +117,6 @@ int AVS_GetVersionInfo(int h, char *fpga, char *firmware, char *library)
 	strcpy(fpga, "SIM-FPGA 1.0");
 	strcpy(firmware, "SIM-FW 1.0");
 	strcpy(library, "stand-in 1.0");
-	(void)d;
 	return 0;
 }
 
@@ -158,7 +163,6 @@ int AVS_PrepareMeasure(int h, MeasConfig *meas)
 int AVS_SetPrescanMode(int h, unsigned char prescan)
 {
 	DEVICE(h)
-	d->prescan = prescan;
 	return 0;
 }
 
@@ -173,7 +177,6 @@ int AVS_Measure(int h, int window, short count)
 	}
 	d->timestamp += (unsigned)(d->meas.time * 100);
 	d->scanned = 1;
-	d->measuring = count == -1;
 	return 0;
 }
 
@@ -197,7 +200,6 @@ int AVS_GetSaturatedPixels(int h, unsigned char *saturated)
 int AVS_StopMeasure(int h)
 {
 	DEVICE(h)
-	d->measuring = 0;
 	return 0;
 }
 
@@ -236,6 +238,5 @@ int AVS_GetAnalogIn(int h, unsigned char id, float *volts)
 int AVS_SetPwmOut(int h, unsigned char id, unsigned frequency, unsigned char duty)
 {
 	DEVICE(h)
-	(void)d;
 	return id > 2 || duty > 100 ? INVALID_PARAMETER : 0;
 }

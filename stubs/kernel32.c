@@ -5,7 +5,6 @@
 #include <iconv.h>
 #include <langinfo.h>
 #include <pthread.h>
-#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
@@ -120,14 +119,14 @@ void *GetModuleHandleW(const unsigned short *name)
 
 int GetLocaleInfoA(unsigned lcid, unsigned type, char *buffer, int size)
 {
-	char text[128];
-	if (type == 0x0E) snprintf(text, sizeof text, "%s", nl_langinfo(RADIXCHAR));
-	else if (type == 0x0F) snprintf(text, sizeof text, "%s", nl_langinfo(THOUSEP));
-	else if (type == 0x1004) snprintf(text, sizeof text, "%d", strcmp(nl_langinfo(CODESET), "UTF-8") ? 0 : 65001);
-	else if (type >= 0x2A && type <= 0x30) snprintf(text, sizeof text, "%s", nl_langinfo(DAY_1 + (type - 0x29) % 7));
-	else if (type >= 0x31 && type <= 0x37) snprintf(text, sizeof text, "%s", nl_langinfo(ABDAY_1 + (type - 0x30) % 7));
-	else if (type >= 0x38 && type <= 0x43) snprintf(text, sizeof text, "%s", nl_langinfo(MON_1 + type - 0x38));
-	else if (type >= 0x44 && type <= 0x4F) snprintf(text, sizeof text, "%s", nl_langinfo(ABMON_1 + type - 0x44));
+	const char *text;
+	if (type == 0x0E) text = nl_langinfo(RADIXCHAR);
+	else if (type == 0x0F) text = nl_langinfo(THOUSEP);
+	else if (type == 0x1004) text = strcmp(nl_langinfo(CODESET), "UTF-8") ? "0" : "65001";
+	else if (type >= 0x2A && type <= 0x30) text = nl_langinfo(DAY_1 + (type - 0x29) % 7);
+	else if (type >= 0x31 && type <= 0x37) text = nl_langinfo(ABDAY_1 + (type - 0x30) % 7);
+	else if (type >= 0x38 && type <= 0x43) text = nl_langinfo(MON_1 + type - 0x38);
+	else if (type >= 0x44 && type <= 0x4F) text = nl_langinfo(ABMON_1 + type - 0x44);
 	else return 0;
 	int n = strlen(text) + 1;
 	if (!size) return n;

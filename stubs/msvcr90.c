@@ -167,12 +167,19 @@ static wchar_t *from_utf16(const unsigned short *s, int n)
 	return w;
 }
 
+static void fold(wchar_t *s)
+{
+	for (; *s; s++) *s = towlower(*s);
+}
+
 static int compare(unsigned flags, wchar_t *a, wchar_t *b)
 {
 	int result = 0;
 	if (a && b) {
-		for (wchar_t *p = a; (flags & 1) && *p; p++) *p = towlower(*p);
-		for (wchar_t *p = b; (flags & 1) && *p; p++) *p = towlower(*p);
+		if (flags & 1) {
+			fold(a);
+			fold(b);
+		}
 		int order = wcscoll(a, b);
 		result = order < 0 ? 1 : order > 0 ? 3 : 2;
 	}
