@@ -246,7 +246,7 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_ctor@_Locinfo@std@@SAXPEAV12@AEBV?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@2@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void LocinfoCtor(std._Locinfo* p0, std.cr* p1);
+	public static unsafe extern void LocinfoCtor(std._Locinfo* p0, std.basic_string* p1);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_ctor@_Locinfo@std@@SAXPEAV12@PEBD@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -379,11 +379,11 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Cin_func@std@@YAAEAV?$basic_istream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.cx* CinFunc();
+	public static unsafe extern std.istream* CinFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Wclog_func@std@@YAAEAV?$basic_ostream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.dd* WclogFunc();
+	public static unsafe extern std.wostream* WclogFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$codecvt@_WDH@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -395,7 +395,7 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Wcerr_func@std@@YAAEAV?$basic_ostream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.dd* WcerrFunc();
+	public static unsafe extern std.wostream* WcerrFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$ctype@G@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -403,7 +403,7 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Cout_func@std@@YAAEAV?$basic_ostream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.da* CoutFunc();
+	public static unsafe extern std.ostream* CoutFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$ctype@_W@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -415,7 +415,7 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Clog_func@std@@YAAEAV?$basic_ostream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.da* ClogFunc();
+	public static unsafe extern std.ostream* ClogFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$codecvt@GDH@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -423,11 +423,11 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Cerr_func@std@@YAAEAV?$basic_ostream@DU?$char_traits@D@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.da* CerrFunc();
+	public static unsafe extern std.ostream* CerrFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Wcin_func@std@@YAAEAV?$basic_istream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.cy* WcinFunc();
+	public static unsafe extern std.wistream* WcinFunc();
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Id_func@?$ctype@D@std@@SAAEAVid@locale@2@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -435,7 +435,7 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Wcout_func@std@@YAAEAV?$basic_ostream@_WU?$char_traits@_W@std@@@1@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern std.dd* WcoutFunc();
+	public static unsafe extern std.wostream* WcoutFunc();
 
 	/// <summary>
 	/// After this call the structure must not be entered again unless it is initialised anew.

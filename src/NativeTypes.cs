@@ -153,7 +153,7 @@ namespace std
 	{
 	}
 
-	internal unsafe struct cr
+	internal unsafe struct basic_string
 	{
 		public fixed sbyte _Buf[16];
 		public ulong _Mysize;
@@ -161,22 +161,22 @@ namespace std
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 112)]
-	internal struct cx
+	internal struct istream
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 112)]
-	internal struct cy
+	internal struct wistream
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 104)]
-	internal struct da
+	internal struct ostream
 	{
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 104)]
-	internal struct dd
+	internal struct wostream
 	{
 	}
 }

@@ -54,7 +54,7 @@ public unsafe class CppSupportTests
 
 		Assert.Equal(200000, CountOnTwoThreads(() => Module1.LockitCtor(0), () => Module1.LockitDtor(0)));
 
-		var name = new std.cr { _Mysize = 1, _Myres = 15 };
+		var name = new std.basic_string { _Mysize = 1, _Myres = 15 };
 		name._Buf[0] = (sbyte)'C';
 		std._Locinfo outer, inner;
 		Module1.LocinfoCtor(&outer, Text("C.UTF-8"));
