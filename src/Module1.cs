@@ -41,11 +41,11 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void ReleaseActCtx(void* p0);
+	public static unsafe extern void ReleaseActCtx(void* hActCtx);
 
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int DeactivateActCtx(uint p0, ulong p1);
+	public static extern int DeactivateActCtx(uint dwFlags, ulong ulCookie);
 
 	/// <summary>
 	/// The result is an int in CRT clock ticks, not milliseconds unless the tick rate happens to be
@@ -56,28 +56,28 @@ internal partial class Module1
 	public static extern int clock();
 
 	/// <summary>
-	/// p1 receives the cookie that the matching DeactivateActCtx call needs.
+	/// lpCookie receives the cookie that the matching DeactivateActCtx call needs.
 	/// </summary>
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int ActivateActCtx(void* p0, ulong* p1);
+	public static unsafe extern int ActivateActCtx(void* hActCtx, ulong* lpCookie);
 
 	/// <summary>
 	/// The handle returned here must be released with ReleaseActCtx. Each ActivateActCtx must be
-	/// undone by DeactivateActCtx, passing the cookie it wrote through p1, before the context is
-	/// released.
+	/// undone by DeactivateActCtx, passing the cookie it wrote through lpCookie, before the context
+	/// is released.
 	/// </summary>
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* CreateActCtxW(tagACTCTXW* p0);
+	public static unsafe extern void* CreateActCtxW(tagACTCTXW* pActCtx);
 
 	/// <summary>
-	/// A null p0 returns the handle of the process executable. Otherwise p0 must be a
-	/// null-terminated UTF-16 module name.
+	/// A null lpModuleName returns the handle of the process executable. Otherwise lpModuleName
+	/// must be a null-terminated UTF-16 module name.
 	/// </summary>
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern HINSTANCE__* GetModuleHandleW(char* p0);
+	public static unsafe extern HINSTANCE__* GetModuleHandleW(char* lpModuleName);
 
 	/// <summary>
 	/// The mangled name carries 64-bit decorations (PE pointers, _K for size_t), so it resolves
@@ -106,11 +106,11 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* _encode_pointer(void* p0);
+	public static unsafe extern void* _encode_pointer(void* _Ptr);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* _decode_pointer(void* p0);
+	public static unsafe extern void* _decode_pointer(void* _Ptr);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -122,21 +122,21 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("MSVCR90.dll", EntryPoint = "??2@YAPEAX_K@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* OperatorNew(ulong p0);
+	public static unsafe extern void* OperatorNew(ulong _Size);
 
 	/// <summary>
 	/// Only pointers returned by OperatorNew go here.
 	/// </summary>
 	[DllImport("MSVCR90.dll", EntryPoint = "??3@YAXPEAX@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void OperatorDelete(void* p0);
+	public static unsafe extern void OperatorDelete(void* _Ptr);
 
 	/// <summary>
 	/// Only pointers from malloc or calloc go here.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void free(void* p0);
+	public static unsafe extern void free(void* _Memory);
 
 	/// <summary>
 	/// Does not return: the process ends.
@@ -147,54 +147,54 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int strcmp(sbyte* p0, sbyte* p1);
+	public static unsafe extern int strcmp(sbyte* _Str1, sbyte* _Str2);
 
 	/// <summary>
-	/// p1 is the destination size in elements, including the terminator. A source that does not fit
-	/// leaves an empty destination and a nonzero return, instead of a truncated copy.
+	/// _DstSize is the destination size in elements, including the terminator. A source that does
+	/// not fit leaves an empty destination and a nonzero return, instead of a truncated copy.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
+	public static unsafe extern int strcpy_s(sbyte* _Dst, ulong _DstSize, sbyte* _Src);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* __unDNameHelper(sbyte* p0, sbyte* p1, int p2, ushort p3);
+	public static unsafe extern void* __unDNameHelper(sbyte* _Buffer, sbyte* _Name, int _BufferSize, ushort _Flags);
 
 	/// <summary>
 	/// Counts bytes up to the terminator, which must be present. It does not bound the read.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern ulong strlen(sbyte* p0);
+	public static unsafe extern ulong strlen(sbyte* _Str);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* malloc(ulong p0);
+	public static unsafe extern void* malloc(ulong _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void _invoke_watson(char* p0, char* p1, char* p2, uint p3, ulong p4);
+	public static unsafe extern void _invoke_watson(char* _Expression, char* _Function, char* _File, uint _Line, ulong _Reserved);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern ulong strcspn(sbyte* p0, sbyte* p1);
+	public static unsafe extern ulong strcspn(sbyte* _Str, sbyte* _Control);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+	public static unsafe extern void _CxxThrowException(void* _ExceptionObject, _s__ThrowInfo* _ThrowInfo);
 
 	/// <summary>
-	/// The destination size p1 comes before the source pointer. If p3 exceeds p1 nothing useful is
-	/// copied and a nonzero error is returned.
+	/// The destination size _DstSize comes before the source pointer. If _MaxCount exceeds _DstSize
+	/// nothing useful is copied and a nonzero error is returned.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int memcpy_s(void* p0, ulong p1, void* p2, ulong p3);
+	public static unsafe extern int memcpy_s(void* _Dst, ulong _DstSize, void* _Src, ulong _MaxCount);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* memset(void* p0, int p1, ulong p2);
+	public static unsafe extern void* memset(void* _Dst, int _Val, ulong _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -214,7 +214,7 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* memchr(void* p0, int p1, ulong p2);
+	public static unsafe extern void* memchr(void* _Buf, int _Val, ulong _MaxCount);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Wcrtomb@@YAHPEAD_WPEAHPEBU_Cvtvec@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -265,15 +265,15 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int memmove_s(void* p0, ulong p1, void* p2, ulong p3);
+	public static unsafe extern int memmove_s(void* _Dst, ulong _DstSize, void* _Src, ulong _MaxCount);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int _callnewh(ulong p0);
+	public static extern int _callnewh(ulong _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* __AdjustPointer(void* p0, PMD* p1);
+	public static unsafe extern void* __AdjustPointer(void* _ThisPtr, PMD* _Pmd);
 
 	[DllImport("MSVCR90.dll", EntryPoint = "?_inconsistency@@YAXXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -281,11 +281,11 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int _IsExceptionObjectToBeDestroyed(void* p0);
+	public static unsafe extern int _IsExceptionObjectToBeDestroyed(void* _ExceptionObject);
 
 	[DllImport("MSVCR90.dll", EntryPoint = "?_ValidateRead@@YAHPEBXI@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int _ValidateRead(void* p0, uint p1);
+	public static unsafe extern int _ValidateRead(void* _Data, uint _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -293,26 +293,26 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern FrameInfo* _CreateFrameInfo(FrameInfo* p0, void* p1);
+	public static unsafe extern FrameInfo* _CreateFrameInfo(FrameInfo* _FrameInfo, void* _ExceptionObject);
 
 	[DllImport("MSVCR90.dll", EntryPoint = "?_ValidateWrite@@YAHPEAXI@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int _ValidateWrite(void* p0, uint p1);
+	public static unsafe extern int _ValidateWrite(void* _Data, uint _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void _FindAndUnlinkFrame(FrameInfo* p0);
+	public static unsafe extern void _FindAndUnlinkFrame(FrameInfo* _FrameInfo);
 
 	/// <summary>
 	/// Overlapping ranges are allowed here. memcpy below gives no such guarantee.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* memmove(void* p0, void* p1, ulong p2);
+	public static unsafe extern void* memmove(void* _Dst, void* _Src, ulong _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+	public static unsafe extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* _ExceptionPointers);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -328,34 +328,34 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int isupper(int p0);
+	public static extern int isupper(int _C);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* calloc(ulong p0, ulong p1);
+	public static unsafe extern void* calloc(ulong _Count, ulong _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int __crtLCMapStringA(localeinfo_struct* p0, uint p1, uint p2, sbyte* p3, int p4, sbyte* p5, int p6, int p7, int p8);
+	public static unsafe extern int __crtLCMapStringA(localeinfo_struct* _Locale, uint _LocaleId, uint _MapFlags, sbyte* _Src, int _SrcCount, sbyte* _Dst, int _DstCount, int _CodePage, int _Error);
 
 	/// <summary>
 	/// Source and destination must not overlap. Use memmove when they might.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void* memcpy(void* p0, void* p1, ulong p2);
+	public static unsafe extern void* memcpy(void* _Dst, void* _Src, ulong _Size);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int islower(int p0);
+	public static extern int islower(int _C);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int __crtGetStringTypeW(localeinfo_struct* p0, uint p1, char* p2, int p3, ushort* p4, int p5, int p6);
+	public static unsafe extern int __crtGetStringTypeW(localeinfo_struct* _Locale, uint _InfoType, char* _Src, int _SrcCount, ushort* _CharType, int _CodePage, int _LocaleId);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int __crtLCMapStringW(localeinfo_struct* p0, uint p1, uint p2, char* p3, int p4, char* p5, int p6, int p7);
+	public static unsafe extern int __crtLCMapStringW(localeinfo_struct* _Locale, uint _LocaleId, uint _MapFlags, char* _Src, int _SrcCount, char* _Dst, int _DstCount, int _CodePage);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Index_func@ios_base@std@@CAAEAHXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -442,11 +442,11 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
+	public static unsafe extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* lpCriticalSection);
 
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void Sleep(uint p0);
+	public static extern void Sleep(uint dwMilliseconds);
 
 	/// <summary>
 	/// Must run before any Enter or Leave on this structure, and be matched by one
@@ -454,7 +454,7 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
+	public static unsafe extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* lpCriticalSection);
 
 	/// <summary>
 	/// Does not return: the process ends.
@@ -465,7 +465,7 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int tolower(int p0);
+	public static extern int tolower(int _C);
 
 	/// <summary>
 	/// The pointer is per thread, so it must be read on the thread that made the CRT call.
@@ -476,15 +476,15 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int isspace(int p0);
+	public static extern int isspace(int _C);
 
 	/// <summary>
-	/// p1, when not null, receives the address of the first character that was not converted. If it
-	/// equals p0, nothing was parsed.
+	/// _EndPtr, when not null, receives the address of the first character that was not converted.
+	/// If it equals _Str, nothing was parsed.
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern double strtod(sbyte* p0, sbyte** p1);
+	public static unsafe extern double strtod(sbyte* _Str, sbyte** _EndPtr);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -495,7 +495,7 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern ulong wcslen(char* p0);
+	public static unsafe extern ulong wcslen(char* _Str);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -503,7 +503,7 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern ulong _Strftime(sbyte* p0, ulong p1, sbyte* p2, tm* p3, void* p4);
+	public static unsafe extern ulong _Strftime(sbyte* _Buf, ulong _SizeInBytes, sbyte* _Format, tm* _Tm, void* _Names);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -515,19 +515,19 @@ internal partial class Module1
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int __crtCompareStringA(localeinfo_struct* p0, uint p1, uint p2, sbyte* p3, int p4, sbyte* p5, int p6, int p7);
+	public static unsafe extern int __crtCompareStringA(localeinfo_struct* _Locale, uint _LocaleId, uint _CmpFlags, sbyte* _Str1, int _Count1, sbyte* _Str2, int _Count2, int _CodePage);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int memcmp(void* p0, void* p1, ulong p2);
+	public static unsafe extern int memcmp(void* _Buf1, void* _Buf2, ulong _Size);
 
 	[DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int GetLocaleInfoA(uint p0, uint p1, sbyte* p2, int p3);
+	public static unsafe extern int GetLocaleInfoA(uint Locale, uint LCType, sbyte* lpLCData, int cchData);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int __crtCompareStringW(localeinfo_struct* p0, uint p1, uint p2, char* p3, int p4, char* p5, int p6, int p7);
+	public static unsafe extern int __crtCompareStringW(localeinfo_struct* _Locale, uint _LocaleId, uint _CmpFlags, char* _Str1, int _Count1, char* _Str2, int _Count2, int _CodePage);
 
 	/// <summary>
 	/// Bound by export ordinal, not by name, like every AS5216X64.DLL import here. If a different
