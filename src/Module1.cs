@@ -86,11 +86,11 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("msvcm90.dll", EntryPoint = "?ThrowModuleLoadException@<CrtImplementationDetails>@@YAXPE$AAVString@System@@PE$AAVException@3@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void ThrowModuleLoadException(string p0, Exception p1);
+	public static extern void ThrowModuleLoadException(string _Message, Exception _InnerException);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?ThrowModuleLoadException@<CrtImplementationDetails>@@YAXPE$AAVString@System@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void ThrowModuleLoadException(string p0);
+	public static extern void ThrowModuleLoadException(string _Message);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?DoDllLanguageSupportValidation@<CrtImplementationDetails>@@YAXXZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -98,11 +98,11 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?ThrowNestedModuleLoadException@<CrtImplementationDetails>@@YAXPE$AAVException@System@@0@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
+	public static extern void ThrowNestedModuleLoadException(Exception _InnerException, Exception _NestedException);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?RegisterModuleUninitializer@<CrtImplementationDetails>@@YAXPE$AAVEventHandler@System@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void RegisterModuleUninitializer(EventHandler p0);
+	public static extern void RegisterModuleUninitializer(EventHandler _Handler);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -206,7 +206,7 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Mbrtowc@@YAHPEA_WPEBD_KPEAHPEBU_Cvtvec@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int _Mbrtowc(char* p0, sbyte* p1, ulong p2, int* p3, _Cvtvec* p4);
+	public static unsafe extern int _Mbrtowc(char* _Dst, sbyte* _Src, ulong _Count, int* _State, _Cvtvec* _Cvt);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -218,11 +218,11 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Wcrtomb@@YAHPEAD_WPEAHPEBU_Cvtvec@@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int _Wcrtomb(sbyte* p0, [MarshalAs(UnmanagedType.U2)] char p1, int* p2, _Cvtvec* p3);
+	public unsafe static extern int _Wcrtomb(sbyte* _Dst, [MarshalAs(UnmanagedType.U2)] char _Char, int* _State, _Cvtvec* _Cvt);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Ios_base_dtor@ios_base@std@@CAXPEAV12@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void IosBaseDtor(std.ios_base* p0);
+	public static unsafe extern void IosBaseDtor(std.ios_base* _This);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Getgloballocale@locale@std@@CAPEAV_Locimp@12@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -230,31 +230,31 @@ internal partial class Module1
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locimp_dtor@_Locimp@locale@std@@CAXPEAV123@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void LocimpDtor(std.locale._Locimp* p0);
+	public static unsafe extern void LocimpDtor(std.locale._Locimp* _This);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locimp_Addfac@_Locimp@locale@std@@CAXPEAV123@PEAVfacet@23@_K@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void LocimpAddFacet(std.locale._Locimp* p0, std.locale.facet* p1, ulong p2);
+	public static unsafe extern void LocimpAddFacet(std.locale._Locimp* _This, std.locale.facet* _Facet, ulong _Id);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Lockit_ctor@_Lockit@std@@SAXH@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void LockitCtor(int p0);
+	public static extern void LockitCtor(int _Kind);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Lockit_dtor@_Lockit@std@@SAXH@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void LockitDtor(int p0);
+	public static extern void LockitDtor(int _Kind);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_ctor@_Locinfo@std@@SAXPEAV12@AEBV?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@2@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void LocinfoCtor(std._Locinfo* p0, std.basic_string* p1);
+	public static unsafe extern void LocinfoCtor(std._Locinfo* _This, std.basic_string* _Locname);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_ctor@_Locinfo@std@@SAXPEAV12@PEBD@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void LocinfoCtor(std._Locinfo* p0, sbyte* p1);
+	public static unsafe extern void LocinfoCtor(std._Locinfo* _This, sbyte* _Locname);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Locinfo_dtor@_Locinfo@std@@SAXPEAV12@@Z", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern void LocinfoDtor(std._Locinfo* p0);
+	public static unsafe extern void LocinfoDtor(std._Locinfo* _This);
 
 	[DllImport("msvcm90.dll", EntryPoint = "?_Getcvt@@YA?AU_Cvtvec@@XZ", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
