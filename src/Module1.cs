@@ -536,7 +536,7 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("AS5216X64.DLL", EntryPoint = "#22", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_SetParameter(int p0, DeviceConfigType* p1);
+	public static unsafe extern int AVS_SetParameter(int handle, DeviceConfigType* config);
 
 	/// <summary>
 	/// The millisecond count is a uint, so it wraps to zero after 2^32 ms, about 49.7 days. Elapsed
@@ -549,19 +549,19 @@ internal partial class Module1
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#16", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetSaturatedPixels(int p0, byte* p1);
+	public static unsafe extern int AVS_GetSaturatedPixels(int handle, byte* saturated);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#15", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetScopeData(int p0, uint* p1, double* p2);
+	public static unsafe extern int AVS_GetScopeData(int handle, uint* timeLabel, double* spectrum);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#10", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_Measure(int p0, int p1, short p2);
+	public static extern int AVS_Measure(int handle, int windowHandle, short numMeasurements);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#9", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_PrepareMeasure(int p0, MeasConfigType* p1);
+	public static unsafe extern int AVS_PrepareMeasure(int handle, MeasConfigType* measConfig);
 
 	/// <summary>
 	/// The return is marshalled as a one-byte bool. Without U1 the default four-byte BOOL would
@@ -570,22 +570,22 @@ internal partial class Module1
 	[DllImport("AS5216X64.DLL", EntryPoint = "#6", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool AVS_Deactivate(int p0);
+	public static extern bool AVS_Deactivate(int handle);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#28", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_StopMeasure(int p0);
+	public static extern int AVS_StopMeasure(int handle);
 
 	/// <summary>
 	/// Returns an int, while the instrument calls below all take an int first argument.
 	/// </summary>
 	[DllImport("AS5216X64.DLL", EntryPoint = "#5", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_Activate(AvsIdentityType* p0);
+	public static unsafe extern int AVS_Activate(AvsIdentityType* deviceId);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#11", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetLambda(int p0, double* p1);
+	public static unsafe extern int AVS_GetLambda(int handle, double* wavelengths);
 
 	/// <summary>
 	/// The flag goes out as a single byte (U1), not the four-byte BOOL that bool marshals to by
@@ -593,31 +593,31 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("AS5216X64.DLL", EntryPoint = "#35", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_SetPrescanMode(int p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public static extern int AVS_SetPrescanMode(int handle, [MarshalAs(UnmanagedType.U1)] bool prescan);
 
 	/// <summary>
-	/// p2 is written by the library and p3 is filled through a raw pointer. The DeviceConfigType
-	/// storage must be at least as large as the size passed in p1.
+	/// requiredSize is written by the library and config is filled through a raw pointer. The
+	/// DeviceConfigType storage must be at least as large as the size passed in size.
 	/// </summary>
 	[DllImport("AS5216X64.DLL", EntryPoint = "#13", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetParameter(int p0, uint p1, uint* p2, DeviceConfigType* p3);
+	public static unsafe extern int AVS_GetParameter(int handle, uint size, uint* requiredSize, DeviceConfigType* config);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#12", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetNumPixels(int p0, ushort* p1);
+	public static unsafe extern int AVS_GetNumPixels(int handle, ushort* numPixels);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#20", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetVersionInfo(int p0, sbyte* p1, sbyte* p2, sbyte* p3);
+	public static unsafe extern int AVS_GetVersionInfo(int handle, sbyte* fpgaVersion, sbyte* firmwareVersion, sbyte* libraryVersion);
 
 	/// <summary>
-	/// p2 is a caller buffer of identity records and p0 its size. p1 is written by the library, so
-	/// it must point to writable storage.
+	/// list is a caller buffer of identity records and listSize its size. requiredSize is written
+	/// by the library, so it must point to writable storage.
 	/// </summary>
 	[DllImport("AS5216X64.DLL", EntryPoint = "#4", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetList(uint p0, uint* p1, AvsIdentityType* p2);
+	public static unsafe extern int AVS_GetList(uint listSize, uint* requiredSize, AvsIdentityType* list);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#3", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -636,25 +636,25 @@ internal partial class Module1
 	/// </summary>
 	[DllImport("AS5216X64.DLL", EntryPoint = "#1", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_Init(short p0);
+	public static extern int AVS_Init(short port);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#17", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetAnalogIn(int p0, byte p1, float* p2);
+	public static unsafe extern int AVS_GetAnalogIn(int handle, byte portId, float* value);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#24", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_SetAnalogOut(int p0, byte p1, float p2);
+	public static extern int AVS_SetAnalogOut(int handle, byte portId, float value);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#25", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_SetDigOut(int p0, byte p1, byte p2);
+	public static extern int AVS_SetDigOut(int handle, byte portId, byte value);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#27", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int AVS_SetPwmOut(int p0, byte p1, uint p2, byte p3);
+	public static extern int AVS_SetPwmOut(int handle, byte portId, uint frequency, byte dutyCycle);
 
 	[DllImport("AS5216X64.DLL", EntryPoint = "#18", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static unsafe extern int AVS_GetDigIn(int p0, byte p1, byte* p2);
+	public static unsafe extern int AVS_GetDigIn(int handle, byte portId, byte* value);
 }
