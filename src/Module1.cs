@@ -13,12 +13,12 @@ internal partial class Module1
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl)]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void _unlock(int _File);
+	public static extern void _unlock(int _File);
 
 	[DllImport("MSVCR90.dll", CallingConvention = CallingConvention.Cdecl)]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe void _lock(int _File);
+	public static extern void _lock(int _File);
 
 	/// <summary>
 	/// Must be paired with LeaveCriticalSection on the same structure, on the same thread. The
